@@ -125,11 +125,9 @@ public class Game_Logic : MonoBehaviour
 
         float x = Input.GetAxis("Horizontal");
         float z = Input.GetAxis("Vertical");
-        // Speed is applied here and again in the Move call, so horizontal speed scales with speed
-        // squared: 12 gives 144 units per second.
         Vector3 move = transform.right * x * speed + transform.forward * z * speed + transform.up * velocity.y;
 
-        Player1.Move(move * speed * Time.deltaTime);
+        Player1.Move(move * Time.deltaTime);
 
         if (Input.GetButtonDown("Jump") && isGrounded() == true || Input.GetButtonDown("Jump") && isGroundedOnDisappearingBlock() == true)
         {
