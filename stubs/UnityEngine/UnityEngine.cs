@@ -143,11 +143,7 @@ namespace UnityEngine
         public Vector3 position
         {
             get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;
-            set
-            {
-                var r = parent?.rotation ?? default;
-                localPosition = parent == null ? value : new Quaternion(-r.x, -r.y, -r.z, r.w) * (value - parent.position);
-            }
+            set => localPosition = parent == null ? value : Quaternion.Inverse(parent.rotation) * (value - parent.position);
         }
 
         public Vector3 right => rotation * new Vector3(1, 0, 0);
@@ -198,6 +194,8 @@ namespace UnityEngine
             this.z = z;
             this.w = w;
         }
+
+        internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
         static Quaternion AngleAxis(float degrees, float x, float y, float z)
         {
@@ -266,10 +264,11 @@ namespace UnityEngine
         {
             var p = transform.position;
             var half = transform.localScale * 0.5f;
+            var boxes = Physics.Boxes().ToList();
             for (int a = 0; a < 3; a++)
             {
                 float d = motion[a];
-                foreach (var box in Physics.Boxes())
+                foreach (var box in boxes)
                 {
                     var c = box.transform.position;
                     var e = box.transform.localScale * 0.5f;
