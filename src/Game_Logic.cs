@@ -101,8 +101,8 @@ public class Game_Logic : MonoBehaviour
         if (isWinning())
         {
             // Each win loads the next level and advances the counter; after level 8 it returns to
-            // the end screen with the counter at 0, and the next win from there goes back to Level
-            // 1.
+            // the end screen with the counter at 0, and Play starts Level 1 again with it still at
+            // 0, so a win at 0 goes on to Level 2.
             if (Player_Level == 1) 
             { SceneManager.LoadScene("Level 2"); Player_Level = Player_Level + 1; }
             else if (Player_Level == 2) 
@@ -120,12 +120,12 @@ public class Game_Logic : MonoBehaviour
             else if (Player_Level == 8) 
             { SceneManager.LoadScene("Start and end Screen"); Player_Level = 0; }
             else 
-            { SceneManager.LoadScene("Level 1"); Player_Level = 1; }
+            { SceneManager.LoadScene("Level 2"); Player_Level = 2; }
         }
 
         float x = Input.GetAxis("Horizontal");
         float z = Input.GetAxis("Vertical");
-        Vector3 move = transform.right * x * speed + transform.forward * z * speed + transform.up * velocity.y;
+        Vector3 move = transform.right * x * speed + transform.forward * z * speed;
 
         Player1.Move(move * Time.deltaTime);
 
@@ -135,8 +135,7 @@ public class Game_Logic : MonoBehaviour
             velocity.y = Mathf.Sqrt(jumpHeight * -2f * gravity);
         }
 
-        // Gravity is applied twice per frame, once to velocity and once more through the position
-        // change, so the fall accelerates.
+        // Gravity changes the velocity, and the velocity moves the player, so the fall accelerates.
         velocity.y += gravity * Time.deltaTime;
         Player1.Move(velocity * Time.deltaTime);
     }

@@ -89,8 +89,8 @@ public class JobTests
         Level();
         Run("axis Vertical 1", "wait 1", "axis Vertical 0");
         Assert.Equal(12, At("Player 1").z, 2);
-        Run("press Jump", "wait 0.2");
-        Assert.True(At("Player 1").y > 2);
+        Run("press Jump", "wait 0.8");
+        Assert.InRange(At("Player 1").y, 3.5f, 4f);
         Run("wait 2");
         Assert.Equal(1, At("Player 1").y, 2);
     }
@@ -175,7 +175,7 @@ public class JobTests
     }
 
     [Fact]
-    public void LevelEightLeadsToTheEndScreenAndAWinAtZeroToLevelOne()
+    public void LevelEightLeadsToTheEndScreenAndAWinAtZeroToLevelTwo()
     {
         Level();
         Game_Logic.Player_Level = 8;
@@ -183,7 +183,7 @@ public class JobTests
         Assert.Equal("Start and end Screen", Scene);
         Assert.Equal(0, Game_Logic.Player_Level);
         Run("click Play", "wait 0.6", "wait 0.5");
-        Assert.Equal("Level 1", Scene);
-        Assert.Equal(1, Game_Logic.Player_Level);
+        Assert.Equal("Level 2", Scene);
+        Assert.Equal(2, Game_Logic.Player_Level);
     }
 }
