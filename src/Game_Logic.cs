@@ -66,17 +66,17 @@ public class Game_Logic : MonoBehaviour
         // Swapping is available only from level 3 on.
         if (Input.GetKeyDown(KeyCode.T) && Player_Level > 2)
         {
-            Vector3 vector3_1 = Player1.transform.position;
-            CharacterController controller_1 = Player1.GetComponent<CharacterController>();
+            Vector3 player1Position = Player1.transform.position;
+            CharacterController controller1 = Player1.GetComponent<CharacterController>();
             // A CharacterController overrides direct position changes while enabled, so it is
             // turned off around each teleport.
-            controller_1.enabled = false;
+            controller1.enabled = false;
             Player1.transform.position = Player2.transform.position;
-            controller_1.enabled = true;
-            CharacterController controller_2 = Player2.GetComponent<CharacterController>();
-            controller_2.enabled = false;
-            Player2.transform.position = vector3_1;
-            controller_2.enabled = true;
+            controller1.enabled = true;
+            CharacterController controller2 = Player2.GetComponent<CharacterController>();
+            controller2.enabled = false;
+            Player2.transform.position = player1Position;
+            controller2.enabled = true;
         }
         
         // Holds a small downward speed while grounded so the player stays pressed to the floor
