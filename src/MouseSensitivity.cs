@@ -4,7 +4,7 @@ public class MouseSensitivity : MonoBehaviour
 {
     private float mouseSensitivity = 50f;
 
-    GameObject MouseSens;
+    GameObject mainCamera;
 
     private void Awake()
     {
@@ -16,17 +16,17 @@ public class MouseSensitivity : MonoBehaviour
     {
         // Searched every frame because the camera is replaced on each scene load while this object
         // persists.
-        MouseSens = GameObject.Find("Main Camera");
-        if (MouseSens != null)
+        mainCamera = GameObject.Find("Main Camera");
+        if (mainCamera != null)
         {
-            Debug.Log(MouseSens);
+            Debug.Log(mainCamera);
             Debug.Log(mouseSensitivity);
 
             // Pushes the stored value onto the camera each frame, replacing MoveCam's own default
             // of 250.
-            if (MouseSens.GetComponent<MoveCam>() != null)
+            if (mainCamera.GetComponent<MoveCam>() != null)
             {
-                MouseSens.GetComponent<MoveCam>().mouseSensitivity = mouseSensitivity;
+                mainCamera.GetComponent<MoveCam>().mouseSensitivity = mouseSensitivity;
             }
         }
     }
