@@ -7,12 +7,12 @@ public class Buttons : MonoBehaviour
 {
     public void Play()
     {
-        StartCoroutine(Play2());
+        StartCoroutine(PlayAfterDelay());
     }
 
     public void Quit()
     {
-        StartCoroutine(Quit2());
+        StartCoroutine(QuitAfterDelay());
     }
 
     private void Start()
@@ -25,13 +25,13 @@ public class Buttons : MonoBehaviour
     /// <summary>
     /// Waits half a second before loading so the button click sound can be heard first.
     /// </summary>
-    IEnumerator Play2()
+    IEnumerator PlayAfterDelay()
     {
         yield return new WaitForSeconds(0.5f);
         SceneManager.LoadScene("Level 1");
     }
 
-    IEnumerator Quit2()
+    IEnumerator QuitAfterDelay()
     {
         yield return new WaitForSeconds(0.5f);
         Application.Quit();
